@@ -1,0 +1,25 @@
+using UnityEngine;
+
+
+
+[System.Serializable]
+public class DrawWaypointGizmos_Script : MonoBehaviour
+{
+	public DrawWaypointGizmos_Script(){}
+
+
+	public virtual void OnDrawGizmos ()
+	{
+		// This includes the object's own Transform, so the parent gets a sphere too.
+		var _points = (this.gameObject as GameObject).GetComponentsInChildren(typeof(Transform));
+		foreach (Transform i in _points)
+		{
+			Gizmos.DrawSphere((i as Transform).position, 1.0f);
+		}
+	}
+
+	public virtual void Main ()
+	{
+		return;
+	}
+}
