@@ -508,7 +508,7 @@ public class GameGUI : MonoBehaviour
                 }
             }else {
 				Debug.Log("Request Completed!: " + www.text);
-				PlayerPrefs.SetString(GameControl.PLAYER_NAME_KEY, PlayerName);
+				PlayerPrefs.SetString(GameControl.PLAYER_NAME_KEY, PName);
 				PlayerPrefs.SetInt(GameControl.PLAYER_EXISTS_KEY, 1);
 				PlayerPrefs.Save();
 				MainDialog = true;
