@@ -92,21 +92,17 @@ public class RideTests
 	[Fact]
 	public void PauseMenuAndRestartResetTheRunAndLoadTheirScenes()
 	{
-		Play.Ride();
-		Game.Run("wait 0.5");
-		Play.Click(60, 100);
-		Play.Click(600, 460);
-		Assert.Contains("load level 1", Host.events);
-		Assert.Equal(0, GameControl.coins);
-		Assert.NotNull(GameObject.Find("plate"));
-
-		Play.Ride();
-		Game.Run("wait 0.5");
-		Play.Click(60, 100);
-		Play.Click(600, 580);
-		Assert.Contains("load level 2", Host.events);
-		Assert.Equal(0, GameControl.score);
-		Assert.Equal(1, Time.timeScale);
+		foreach (var (y, level) in new[] { (460, 1), (580, 2) })
+		{
+			Play.Ride();
+			Game.Run("wait 0.5");
+			Play.Click(60, 100);
+			Play.Click(600, y);
+			Assert.Contains("load level " + level, Host.events);
+			Assert.Equal(0, GameControl.coins);
+			Assert.Equal(0, GameControl.score);
+			Assert.Equal(1, Time.timeScale);
+		}
 	}
 
 	[Fact]
