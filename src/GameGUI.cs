@@ -453,8 +453,8 @@ public class GameGUI : MonoBehaviour
 		Vector2 pivotPoint = new Vector2(99.5f, 99.5f);
         // Needle angle = speed * 0.78 - 140 degrees. So 0 gives -140, 180 gives about 0, and 359
         // gives about 140.
-        GUIUtility.RotateAroundPivot(currentSpeed*0.78f-140, pivotPoint);
 		Matrix4x4 backup=GUI.matrix;
+        GUIUtility.RotateAroundPivot(currentSpeed*0.78f-140, pivotPoint);
 		GUI.DrawTexture(needleRect, SpeedMeterNeedle);
 		GUI.matrix = backup;
 		
@@ -599,7 +599,9 @@ public class GameGUI : MonoBehaviour
 			xml.XmlResolver = null;
 			xml.LoadXml(www.text);
 			
-			//get player
+			//get player; an error reply or an empty score list has none, and the stored best stays
+			if(xml.GetElementsByTagName("player").Count == 0)
+				yield break;
 			string game_player = xml.GetElementsByTagName("player")[0].Attributes.GetNamedItem("username").Value; 
 			int game_bestscore = int.Parse(xml.GetElementsByTagName("score")[0].Attributes.GetNamedItem("score").Value);
 			

@@ -24,12 +24,12 @@ public class LeaderboardTests
 	}
 
 	[Fact]
-	public void WithNoScoresTheParseFailsAndTheStoredBestStays()
+	public void WithNoScoresTheStoredBestStays()
 	{
 		Play.Start();
 		PlayerPrefs.SetInt(GameControl.GAME_BESTSCORE_KEY, 40);
 		Play.Load(2);
-		Assert.Contains(Host.events, e => e.StartsWith("NullReferenceException"));
+		Assert.DoesNotContain(Host.events, e => e.StartsWith("NullReferenceException"));
 		Assert.Equal(40, PlayerPrefs.GetInt(GameControl.GAME_BESTSCORE_KEY));
 	}
 
