@@ -18,7 +18,7 @@ public class CameraSmoothFollow : MonoBehaviour
 	// looking at the point TransformPosZ ahead of it.
 	public virtual void LateUpdate ()
 	{
-		(this.transform as Transform).position = target.position + new Vector3(0, height, -distance);
-		(this.transform as Transform).LookAt(target.position + new Vector3(0, 0, TransformPosZ));
+		this.transform.position = target.position + new Vector3(0, height, -distance);
+		this.transform.LookAt(target.position + new Vector3(0, 0, TransformPosZ));
 	}
 }

@@ -18,31 +18,31 @@ public class CoinCollisionDetection : MonoBehaviour
 	public virtual void Start ()
 	{
 		target = GameObject.Find(GameControl.PlayerBike).transform;
-		(this.transform as Transform).rotation = Quaternion.AngleAxis(90f, Vector3.forward);
+		this.transform.rotation = Quaternion.AngleAxis(90f, Vector3.forward);
 		return;
 	}
 
 	public virtual void Update ()
 	{
-		(this.transform as Transform).Rotate(Vector3.right, Space.World);
+		this.transform.Rotate(Vector3.right, Space.World);
 		// Square test on x and z only, gap 5 each side: a coin at x=10 counts a rider at x 5 to
 		// 15.
-		if(!(target.position.x > (this.transform as Transform).position.x + gap)
-			&& !(target.position.x < (this.transform as Transform).position.x - gap)
-			&& !(target.position.z > (this.transform as Transform).position.z + gap)
-			&& !(target.position.z < (this.transform as Transform).position.z - gap)
+		if(!(target.position.x > this.transform.position.x + gap)
+			&& !(target.position.x < this.transform.position.x - gap)
+			&& !(target.position.z > this.transform.position.z + gap)
+			&& !(target.position.z < this.transform.position.z - gap)
 			&& !Collected){
 			// Stays set through the half-second delay, so the coin counts only once.
 			Collected = true;
 			GameControl.GetInstance().AddCoins();
-			(this.audio as AudioSource).Play();
+			this.audio.Play();
 			GameControl.GetInstance().AddScore(50);
 			StartCoroutine("DestroyObject");
 			return;
 		}
 		// Hides the coin once the rider is 25 or more units past it on z.
-		if(!(target.position.z < (this.transform as Transform).position.z + 25)){
-			(this.gameObject as GameObject).SetActive(false);
+		if(!(target.position.z < this.transform.position.z + 25)){
+			this.gameObject.SetActive(false);
 		}
 	}
 
@@ -55,7 +55,7 @@ public class CoinCollisionDetection : MonoBehaviour
 	public virtual IEnumerator DestroyObject ()
 	{
 		yield return new WaitForSeconds(0.500f);
-		(this.gameObject as GameObject).SetActive(false);
+		this.gameObject.SetActive(false);
 	}
 
 	public virtual void Main ()

@@ -117,9 +117,9 @@ public class GameGUI : MonoBehaviour
         
         // The button is square because both sides come from the width. At 1280x720 this is (1024,
         // 468, 256, 256). Update uses the same rect as the touch hit area.
-        BoostBtnRect = new Rect(0.8f * (float)w, 0.65f * (float)h, 0.2f * (float)w, 0.2f * (float)w);
-		BarFrameRect = new Rect(0.8f * (float)w, 0.65f * (float)h, 0.1f * (float)w, 0.4f * (float)w);
-		BarInnerRect = new Rect(0.8f * (float)w, 0.65f * (float)h, 0.2f * (float)w, 0.2f * (float)w);
+        BoostBtnRect = new Rect(0.8f * w, 0.65f * h, 0.2f * w, 0.2f * w);
+		BarFrameRect = new Rect(0.8f * w, 0.65f * h, 0.1f * w, 0.4f * w);
+		BarInnerRect = new Rect(0.8f * w, 0.65f * h, 0.2f * w, 0.2f * w);
 
         BoostBtnTex = (Texture)Resources.Load("Boost");
         BoostBtnSelectedTex = (Texture)Resources.Load("BoostSelected");
@@ -250,7 +250,7 @@ public class GameGUI : MonoBehaviour
 
 				// The dialog is centred horizontally, and its height comes from the width. At
 				// 1280x720 the rect is (320, 116.8, 640, 576).
-				Rect rect = new Rect(0.5f * (float)w - 0.5f * (float)w * 0.5f, 0.5f * (float)h - 0.38f * (float)w * 0.5f, 0.5f * (float)w, 0.45f * (float)w);
+				Rect rect = new Rect(0.5f * w - 0.5f * w * 0.5f, 0.5f * h - 0.38f * w * 0.5f, 0.5f * w, 0.45f * w);
 				int width = (int)rect.width;
 				int height = (int)rect.height;
 				
@@ -300,7 +300,7 @@ public class GameGUI : MonoBehaviour
 		}
 		
 		if(PauseDialog){
-			Rect rect = new Rect(0.5f * (float)w - 0.45f * (float)w * 0.5f, 0.5f * (float)h - 0.38f * (float)w * 0.5f, 0.45f * (float)w, 0.45f * (float)w);
+			Rect rect = new Rect(0.5f * w - 0.45f * w * 0.5f, 0.5f * h - 0.38f * w * 0.5f, 0.45f * w, 0.45f * w);
 			
 			
 			GUI.BeginGroup(rect);
@@ -367,8 +367,8 @@ public class GameGUI : MonoBehaviour
 
 		GUI.DrawTexture( new Rect(0.02f * w, 0, 0.25f * w, 0.11f * h), HudBg1);
 		GUI.DrawTexture( new Rect(0.73f * w, 0, 0.25f * w, 0.11f * h), HudBg2);
-		GUI.Label(new Rect(0.100f * (float)w, 0.01f * (float)h, 0.20f * (float)w, 0.12f * (float)h), "" + GameControl.score, MainGUI);
-		GUI.Label(new Rect(0.820f * (float)w, 0.01f * (float)h, 0.20f * (float)w, 0.12f * (float)h), "" + GameControl.coins, MainGUI);
+		GUI.Label(new Rect(0.100f * w, 0.01f * h, 0.20f * w, 0.12f * h), "" + GameControl.score, MainGUI);
+		GUI.Label(new Rect(0.820f * w, 0.01f * h, 0.20f * w, 0.12f * h), "" + GameControl.coins, MainGUI);
 
 		if( GUI.Button(new Rect(0.02f * w, 0.1f * h, 0.1f * w, 0.1f * w), string.Empty, PauseBtnStyle)){
 			AudioListener.pause = true;
@@ -444,7 +444,7 @@ public class GameGUI : MonoBehaviour
 		GUI.DrawTexture(new Rect(0.02f * w, 0.295f * h, 0.035f * w, 0.3f * h), BoostBarFrameTex);
 
 		  
-		GUI.BeginGroup(new Rect(0.03f*(float)w, 0.65f*(float)h, 200, 200));
+		GUI.BeginGroup(new Rect(0.03f*w, 0.65f*h, 200, 200));
 		Rect innerdial = new Rect(0, 0, 200, 200);
 		GUI.DrawTexture(innerdial, SpeedMeterBackground);
 		
@@ -623,7 +623,7 @@ public class GameGUI : MonoBehaviour
 	//*********************************************************************
 	public virtual bool CheckInternet(){
 		
-		var hisIP = Network.player.ipAddress.ToString();
+		var hisIP = Network.player.ipAddress;
 		if (hisIP == "0.0.0.0"){
 			return false;
 		}else{
