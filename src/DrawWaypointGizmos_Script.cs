@@ -11,10 +11,10 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 	public virtual void OnDrawGizmos ()
 	{
 		// This includes the object's own Transform, so the parent gets a sphere too.
-		var _points = this.gameObject.GetComponentsInChildren(typeof(Transform));
-		foreach (Transform i in _points)
+		var points = this.gameObject.GetComponentsInChildren(typeof(Transform));
+		foreach (Transform point in points)
 		{
-			Gizmos.DrawSphere(i.position, 1.0f);
+			Gizmos.DrawSphere(point.position, 1.0f);
 		}
 	}
 

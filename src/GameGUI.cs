@@ -266,7 +266,7 @@ public class GameGUI : MonoBehaviour
 				// OnGUI runs several times per frame. This flag shows the game-over ads once,
 				// until the next scene load.
 				if(isDeathAds){
-					AdsManager. SharedObject().ShowAdmobInterstitial();
+					AdsManager.SharedObject().ShowAdmobInterstitial();
 					AdsManager.SharedObject().ShowBanner();
 					isDeathAds = false;
 				}
@@ -495,10 +495,10 @@ public class GameGUI : MonoBehaviour
             // With no resolver, DTDs or external entities named in the reply are never fetched.
             xml.XmlResolver = null;
             xml.LoadXml(www.text);
-            XmlNodeList NodesLst = xml.GetElementsByTagName("error");
-            if(NodesLst.Count > 0)
+            XmlNodeList ErrorNodes = xml.GetElementsByTagName("error");
+            if(ErrorNodes.Count > 0)
             {
-                string Error = NodesLst[0].InnerText;
+                string Error = ErrorNodes[0].InnerText;
                 // Only a taken username is acted on, by reopening the dialog with a new prompt.
                 // Other errors leave the state unchanged.
                 if(Error.Equals("A player with that username already exists"))
@@ -623,8 +623,8 @@ public class GameGUI : MonoBehaviour
 	//*********************************************************************
 	public virtual bool CheckInternet(){
 		
-		var hisIP = Network.player.ipAddress;
-		if (hisIP == "0.0.0.0"){
+		var ipAddress = Network.player.ipAddress;
+		if (ipAddress == "0.0.0.0"){
 			return false;
 		}else{
 			return true;

@@ -28,7 +28,7 @@ public class MainMenuScript : MonoBehaviour
 	
 	//Rects...
 	LTRect AboutWindowRect;
-	LTRect LevelButton;
+	LTRect ButtonsGroupRect;
 	LTRect SoundBtnRect;
 	LTRect TileBtnRect;
 	LTRect PlayBtnRect;
@@ -122,7 +122,7 @@ public class MainMenuScript : MonoBehaviour
 		//Calculating Rects..
 		AboutWindowRect = new LTRect(0,0,w,h);
 		// Starts 0.3 of the width off the left edge. MapMenu slides it to x 0.
-		LevelButton = new LTRect(-0.3f*w,0.05f*h,0.4f*w,1*h);
+		ButtonsGroupRect = new LTRect(-0.3f*w,0.05f*h,0.4f*w,1*h);
 		SoundBtnRect = new LTRect(0.03f*w,0.03f*h,0.06f*w,0.05f*w);
 		TileBtnRect = new LTRect(0*w,0.05f*h,0.9f*w,0.3f*h);
 		PlayBtnRect = new LTRect(0.1f*w,0.5f*h,0.3f*w,0.12f*w);
@@ -211,7 +211,7 @@ public class MainMenuScript : MonoBehaviour
 		// arrive.
 		if(firstStart == true)
 		{
-			LeanTween.move(LevelButton,new Vector2(0f*w,0*h),1f,new object[]{"ease",LeanTweenType.easeOutQuad});
+			LeanTween.move(ButtonsGroupRect,new Vector2(0f*w,0*h),1f,new object[]{"ease",LeanTweenType.easeOutQuad});
 			firstStart = false;
 		}
 		
@@ -220,7 +220,7 @@ public class MainMenuScript : MonoBehaviour
 		GUI.color = guiColor;
 		
 		// Button rects are relative to the sliding group, so they move with it.
-		GUI.BeginGroup(LevelButton.rect);
+		GUI.BeginGroup(ButtonsGroupRect.rect);
 		
 		if(GUI.Button(PlayBtnRect.rect,"",PlayBtnStyle))
 			{
