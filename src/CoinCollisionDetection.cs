@@ -8,18 +8,13 @@ public class CoinCollisionDetection : MonoBehaviour
 {
 
 	private Transform target;
-	private int gap;
+	private int gap = 5;
 	public  bool Collected;
-
-	public CoinCollisionDetection(){
-		gap = 5;						
-	}
 
 	public virtual void Start ()
 	{
 		target = GameObject.Find(GameControl.PlayerBike).transform;
 		this.transform.rotation = Quaternion.AngleAxis(90f, Vector3.forward);
-		return;
 	}
 
 	public virtual void Update ()
@@ -56,10 +51,5 @@ public class CoinCollisionDetection : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.500f);
 		this.gameObject.SetActive(false);
-	}
-
-	public virtual void Main ()
-	{
-		return;
 	}
 }

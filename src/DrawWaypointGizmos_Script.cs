@@ -5,9 +5,6 @@ using UnityEngine;
 [System.Serializable]
 public class DrawWaypointGizmos_Script : MonoBehaviour
 {
-	public DrawWaypointGizmos_Script(){}
-
-
 	public virtual void OnDrawGizmos ()
 	{
 		// This includes the object's own Transform, so the parent gets a sphere too.
@@ -16,10 +13,5 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 		{
 			Gizmos.DrawSphere(point.position, 1.0f);
 		}
-	}
-
-	public virtual void Main ()
-	{
-		return;
 	}
 }

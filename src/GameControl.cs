@@ -4,53 +4,36 @@ using UnityEngine;
 [System.Serializable]
 public class GameControl{
 
-	[System.NonSerialized]
 	static  GameControl instance;
 	
 	public int Speed;
 	public int NormalSpeed;
 	public int TopSpeed;
 	
-	[System.NonSerialized]
 	public static bool isBoosted;
-	[System.NonSerialized]
 	public static int score;
-	[System.NonSerialized]
 	public static int coins;
  
 	public bool isCrashed;
 	public bool VolumeOn;						
 	
-	[System.NonSerialized]
 	public static string FIRST_START_KEY = "first_start";
-	[System.NonSerialized]
 	public static string PLAYER_BIKE_KEY = "player_bike";
-	[System.NonSerialized]
 	public static string PLAYER_EXISTS_KEY = "player_exists";
-	[System.NonSerialized]
 	public static string PLAYER_NAME_KEY = "player_name";
-	[System.NonSerialized]
 	public static string BEST_SCORE_KEY = "best_score";
-	[System.NonSerialized]
 	public static string COINS_KEY = "coins_collected";
-	[System.NonSerialized]
 	public static string GAME_BESTSCORED_PLAYER_KEY = "game_bestscored_player";
-	[System.NonSerialized]
 	public static string GAME_BESTSCORE_KEY = "game_bestscore";	
 	
-	[System.NonSerialized]
 	public static string ActiveTrack = "Track2_1";
-	[System.NonSerialized]
 	public static int viewDistance = 400;
-	[System.NonSerialized]
 	public static int destroyAfterDistance = 100;
-	[System.NonSerialized]
 	public static float distanceToCover = 50f;
 	/// <summary>
 	/// Coins find the rider by this name with GameObject.Find, so it must match the rider's object
 	/// name.
 	/// </summary>
-	[System.NonSerialized]
 	public static string PlayerBike = "GangBike";
 	
 	

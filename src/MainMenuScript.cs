@@ -36,7 +36,6 @@ public class MainMenuScript : MonoBehaviour
 	LTRect TitleTexRect;
 	public int count;
 	
-	[System.NonSerialized]
 	public static bool isMenuAds = true;
 	public GUIStyle skin;
 	public GUIStyle noButtonStyle,yesButtonStyle;

@@ -217,10 +217,8 @@ public class SelectionMenuScript : MonoBehaviour
 		}
 		else if (GUI.Button(new Rect(w-0.23f*w-0.001f*w,0.85f*h,0.23f*w,0.11f*w),"",StartBtnStyle))
 		{
-			{
-				isLoading = true;
-				Application.LoadLevel(2);
-			}
+			isLoading = true;
+			Application.LoadLevel(2);
 		}
 			
 		if(isLoading)
