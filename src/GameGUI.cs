@@ -600,9 +600,10 @@ public class GameGUI : MonoBehaviour
 			xml.LoadXml(www.text);
 			
 			//get player; an error reply or an empty score list has none, and the stored best stays
-			if(xml.GetElementsByTagName("player").Count == 0)
+			XmlNodeList players = xml.GetElementsByTagName("player");
+			if(players.Count == 0)
 				yield break;
-			string game_player = xml.GetElementsByTagName("player")[0].Attributes.GetNamedItem("username").Value; 
+			string game_player = players[0].Attributes.GetNamedItem("username").Value; 
 			int game_bestscore = int.Parse(xml.GetElementsByTagName("score")[0].Attributes.GetNamedItem("score").Value);
 			
 			//Set player and score
@@ -623,8 +624,7 @@ public class GameGUI : MonoBehaviour
 	//*********************************************************************
 	public virtual bool CheckInternet(){
 		
-		var ipAddress = Network.player.ipAddress;
-		if (ipAddress == "0.0.0.0"){
+		if (Network.player.ipAddress == "0.0.0.0"){
 			return false;
 		}else{
 			return true;
